@@ -1,4 +1,5 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): Initialize loads the default placement's video, Show uses it up.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): Initialize loads the default placement's video, Show plays it
+// if it is ready and uses it up.
 namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
@@ -13,7 +14,8 @@ namespace UnityEngine.Advertisements
 
 		public static void Show()
 		{
-			AdStandIn.show("UnityAds", "video");
+			if (ready)
+				AdStandIn.show("UnityAds", "video");
 			ready = false;
 		}
 	}
