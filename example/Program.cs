@@ -52,7 +52,8 @@ public static class Program
 			PlayerLoop.runFrame();
 	}
 
-	/// <summary>Calls the public method (or sets the property, as "enabled 0") on a component of the active object.</summary>
+	/// <summary>Calls the public method (or sets the property, as "enabled 0") on a component of the active object,
+	/// and prints what it answers.</summary>
 	static void click(string objectName, string method, int[] arguments)
 	{
 		var target = GameObject.Find(objectName) ?? throw new ArgumentException("no active object " + objectName);
@@ -62,7 +63,9 @@ public static class Program
 			var call = type.GetMethod(method) ?? type.GetProperty(method)?.SetMethod;
 			if (call != null)
 			{
-				call.Invoke(component, call.GetParameters().Select((p, i) => Convert.ChangeType(arguments[i], p.ParameterType)).ToArray());
+				var result = call.Invoke(component, call.GetParameters().Select((p, i) => Convert.ChangeType(arguments[i], p.ParameterType)).ToArray());
+				if (result != null)
+					Console.WriteLine(objectName + " " + method + ": " + result);
 				return;
 			}
 		}
