@@ -161,9 +161,8 @@ public class AdsCalling : MonoBehaviour
 	
 	public void showAdmobBanner()
 	{
-		string adUnitId = AdmobAndroidBannerID;
 		// SmartBanner spans the full screen width and is pinned to the top.
-		bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Top);
+		bannerView = new BannerView (AdmobAndroidBannerID, AdSize.SmartBanner, AdPosition.Top);
 		
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd (request);
@@ -171,11 +170,9 @@ public class AdsCalling : MonoBehaviour
 	
 	public void loadAdmobInterstitial()
 	{
-		string adUnitId = AdmobAndroidInterstitialID;
-		
 		// A fresh InterstitialAd is created for each load, because an AdMob interstitial can be
 		// shown only once.
-		interstitial = new InterstitialAd (adUnitId);
+		interstitial = new InterstitialAd (AdmobAndroidInterstitialID);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		interstitial.LoadAd (request);
 	}
